@@ -10,6 +10,13 @@ public class HostTests {
 		return h;
 	}
 
+	static void Send(Host h, int count, string click) {
+		for (int i = 0; i < count; i++) {
+			h.Do(click);
+			h.Do("wait 30");
+		}
+	}
+
 	[Fact]
 	public void MenuPanelsAndSound() {
 		var h = new Host();
@@ -66,10 +73,7 @@ public class HostTests {
 	[Fact]
 	public void DragonMarkAfterFiveDeathsDropsAtSlot() {
 		var h = Game();
-		for (int i = 0; i < 5; i++) {
-			h.Do("click 1 400 300");
-			h.Do("wait 30");
-		}
+		Send(h, 5, "click 1 400 300");
 		Assert.Contains("bar: 0 hearts: 5 deaths: 1 marked: 1 minions: 1", h.Do("click 0"));
 		Assert.Contains("marked: 0", h.Do("wait 20"));
 	}
@@ -77,10 +81,7 @@ public class HostTests {
 	[Fact]
 	public void FiveAtTheCentreWinForThePlayer() {
 		var h = Game();
-		for (int i = 0; i < 5; i++) {
-			h.Do("click 0 400 300");
-			h.Do("wait 30");
-		}
+		Send(h, 5, "click 0 400 300");
 		Assert.Contains("hearts: 2", h.Do("wait 1"));
 		Assert.Contains("hearts: 0", h.Do("wait 60"));
 		Assert.Equal("PlayerWins", h.Do("wait 50"));
@@ -91,12 +92,8 @@ public class HostTests {
 	[Fact]
 	public void GodWinsWhenAllTwentyAreSentAndDead() {
 		var h = Game();
-		for (int i = 0; i < 19; i++) {
-			h.Do("click 1 400 300");
-			h.Do("wait 30");
-		}
-		h.Do("click 0");
-		h.Do("wait 30");
+		Send(h, 19, "click 1 400 300");
+		Send(h, 1, "click 0");
 		Assert.Contains("left: 0 bar: 4 hearts: 5 deaths: 0 marked: 0 minions: 1", h.Do("click 1"));
 		Assert.Equal("GodWins", h.Do("wait 90"));
 	}
