@@ -36,8 +36,8 @@ public class Unit : MonoBehaviour {
 		if(other.tag == "Room")
 		{
 			//Kill the minion :D (on appropriate rooms)
-			Room ds = other.GetComponent<Room>();
-			switch(ds.type) {
+			Room room = other.GetComponent<Room>();
+			switch(room.type) {
 			case Room.roomType.warriorDead:
 				if(type==Unit.unitType.warrior) {Die();}
 				break;
@@ -50,7 +50,7 @@ public class Unit : MonoBehaviour {
 			}
 
 			//set move target to the dragon ninja LMFAO
-			foreach(Transform t in ds.transform)
+			foreach(Transform t in room.transform)
 			{
 				if(t.tag == "WizardCatDragon" )
 				{
