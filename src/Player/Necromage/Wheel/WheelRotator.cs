@@ -52,7 +52,7 @@ public class WheelRotator : MonoBehaviour {
 	}
 
 	private GameObject CreateRing(Sprite[] images, int size) {
-		GameObject temp = new GameObject();
+		GameObject ring = new GameObject();
 
 		for(int i = 0; i < size; i+= 1) {
 			GameObject emptyRoom = new GameObject();
@@ -72,16 +72,16 @@ public class WheelRotator : MonoBehaviour {
 			int type = i % 3;
 
 			//set room type
-			Room tempScript = emptyRoom.AddComponent<Room>();
+			Room room = emptyRoom.AddComponent<Room>();
 			switch(type) {
 			case 0:
-				tempScript.type = Room.roomType.warriorDead;
+				room.type = Room.roomType.warriorDead;
 				break;
 			case 1:
-				tempScript.type = Room.roomType.rangerDead;
+				room.type = Room.roomType.rangerDead;
 				break;
 			case 2:
-				tempScript.type = Room.roomType.mageDead;
+				room.type = Room.roomType.mageDead;
 				break;
 
 			}
@@ -89,7 +89,7 @@ public class WheelRotator : MonoBehaviour {
 			BoxCollider2D collider = emptyRoom.AddComponent<BoxCollider2D>();
 			SpriteRenderer tempRenderer = emptyRoom.AddComponent<SpriteRenderer>();
 
-			int rotSpeed = (360 / size) * i;
+			int angle = (360 / size) * i;
 			emptyCharacter.transform.parent = emptyRoom.transform;
 			emptyCharacter.transform.localPosition = new Vector3(Mathf.Sin(-(360 / size) * 0.5f * Mathf.PI / 180) * length[ringsCreated],Mathf.Cos(-(360 / size) * 0.5f * Mathf.PI / 180)  * length[ringsCreated],0);
 			Vector3 colliderPosition = emptyCharacter.transform.localPosition;
@@ -120,11 +120,11 @@ public class WheelRotator : MonoBehaviour {
 			tempRenderer.sprite = images[type];
 			collider.offset = colliderPosition;
 
-			emptyRoom.transform.Rotate(Vector3.back * rotSpeed);
-			emptyRoom.transform.parent = temp.transform;
+			emptyRoom.transform.Rotate(Vector3.back * angle);
+			emptyRoom.transform.parent = ring.transform;
 		}
 		ringsCreated += 1;
-		return temp;
+		return ring;
 	}
 
 	private void Rotate(float RotateSpeed) {
